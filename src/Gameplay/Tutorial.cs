@@ -563,12 +563,12 @@ namespace RalneDor.Gameplay
 
         public void RenderLast(Gfx.Data gfx, PlayingGame.States state)
         {
-            if (state == PlayingGame.States.Playing)
+            if (state == PlayingGame.States.Playing_SelectLand)
             {
                 var sourceRect = new Rectangle(0, (arrowTimer >= 15) ? 0 : 16, 16, 16);
-                // The forced target is drawn one tile below the chosen cell. This matches the
-                // script text asking the player to "click above the arrow". While ForceFlood is
-                // (-1, -1) the marker lands off-screen at x = -16.
+                // While land is selected, the forced target is drawn one tile below the chosen
+                // cell. This matches the script text asking the player to "click above the arrow".
+                // While ForceFlood is (-1, -1) the marker lands off-screen at x = -16.
                 var destRect = new Rectangle(ForceFlood.X * 16, ForceFlood.Y * 16 + 16, 16, 16);
                 gfx.CurrentSprites.Batch.Draw(this.texTut, destRect, sourceRect, Color.Magenta);
             }

@@ -13,6 +13,9 @@ using RalneDor.Utils;
 
 namespace RalneDor.Menus.Pages
 {
+    /// <summary>
+    /// Lists every island's best score, with an entry that clears them all.
+    /// </summary>
     public class Page_HighScores : Page
     {
         private Dictionary<string, Level> levels;
@@ -26,6 +29,9 @@ namespace RalneDor.Menus.Pages
         public Page_HighScores(Assets assets, AudioMngr audio, Dictionary<string, Level> levels) : base(assets, audio, "high_scores", "high scores")
         {
             AddControl(new Control(assets, this, "return", "to_menu_reset,main", "main menu"), Page.Tags.BottomRight, 0);
+            AddControl(new Control(assets, this, "clear", "clear_scores", "clear scores"), Page.Tags.BottomRight, 0);
+            Controls["clear"].Xy.Y = 220;
+            ConnectV("clear", "return");
          
             this.levels = levels;
 

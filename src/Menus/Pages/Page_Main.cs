@@ -6,6 +6,10 @@ using RalneDor.Data;
 
 namespace RalneDor.Menus.Pages
 {
+    /// <summary>
+    /// The main menu. Its layout is redone on every open, with the buy entry shown only in trial
+    /// mode.
+    /// </summary>
     public class Page_Main : Page
     {
         public Page_Main( Assets assets, AudioMngr audio, BelrenexGamers belrenexGamers )
@@ -15,6 +19,7 @@ namespace RalneDor.Menus.Pages
 
             AddControl(new Control(assets, this, "play_tutorial", "to_menu,choose_tutorial", "play tutorials"), Tags.Left, 2);
             AddControl(new Control(assets, this, "choose_level", "to_menu,choose_level", "rescue atlanteans", "set_bg,title_01"), Tags.Left, 0);
+            AddControl(new Control(assets, this, "high_scores", "to_menu,high_scores", "high scores"), Tags.Left, 0);
             AddControl(new Control(assets, this, "options", "to_menu,options", "graphics options"), Tags.Left, 1);
             AddControl(new Control(assets, this, "audio", "to_menu,audio", "audio options"), Tags.Left, 0);
             AddControl(new Control(assets, this, "credits", "to_menu,credits", "credits"), Tags.Left, 0);
@@ -34,6 +39,7 @@ namespace RalneDor.Menus.Pages
 
             Controls["play_tutorial"].Xy.Y = 120 + yOffset;
             Controls["choose_level"].Xy.Y = 132 + yOffset;
+            Controls["high_scores"].Xy.Y = 144 + yOffset;
             Controls["options"].Xy.Y = 156 + yOffset;
             Controls["audio"].Xy.Y = 168 + yOffset;
             Controls["credits"].Xy.Y = 180 + yOffset;
@@ -43,6 +49,7 @@ namespace RalneDor.Menus.Pages
 
             ConnectH("play_tutorial", "quit");
             ConnectH("choose_level", "quit");
+            ConnectH("high_scores", "quit");
             ConnectH("options", "quit");
             ConnectH("audio", "quit");
             ConnectH("credits", "quit");
@@ -51,7 +58,7 @@ namespace RalneDor.Menus.Pages
             {
                 // ConnectV runs after the ConnectH calls, so it can overwrite links they set.
                 ConnectV("choose_level", "quit");
-                ConnectV("play_tutorial", "choose_level", "options", "audio", "credits", "buy");
+                ConnectV("play_tutorial", "choose_level", "high_scores", "options", "audio", "credits", "buy");
                 ConnectH("buy", "quit");
             }
             else
@@ -60,7 +67,7 @@ namespace RalneDor.Menus.Pages
                 // Credits links to itself, so moving down from the last entry goes nowhere instead
                 // of onto the hidden buy control.
                 ConnectV("credits", "credits");
-                ConnectV("play_tutorial", "choose_level", "options", "audio", "credits");                
+                ConnectV("play_tutorial", "choose_level", "high_scores", "options", "audio", "credits");                
             }
         }
 

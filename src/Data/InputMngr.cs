@@ -1,0 +1,28 @@
+using Microsoft.Xna.Framework;
+
+namespace RalneDor.Data
+{
+    /// <summary>
+    /// Reads the input devices once an update: the main game pad and the mouse, which can also be
+    /// driven from that pad.
+    /// </summary>
+    public class InputMngr
+    {
+        public UserInput Main;
+        public UserMouse Mouse;
+        private Game game;
+
+        public InputMngr(Game game)
+        {
+            this.game = game;
+            Main = new UserInput(PlayerIndex.One);
+            Mouse = new UserMouse();
+        }
+
+        public void Update()
+        {
+            Main.Update();
+            Mouse.Update(Main);
+        }
+    }
+}
