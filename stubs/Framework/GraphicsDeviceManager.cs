@@ -22,7 +22,7 @@ namespace Microsoft.Xna.Framework
 
         public bool IsFullScreen { get; set; }
 
-        public GraphicsDevice GraphicsDevice { get; private set; }
+        internal GraphicsDevice GraphicsDevice { get; private set; }
 
         internal void CreateDevice()
         {

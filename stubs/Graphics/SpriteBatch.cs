@@ -18,10 +18,7 @@ namespace Microsoft.Xna.Framework.Graphics
             {
                 throw new ArgumentNullException(nameof(graphicsDevice));
             }
-            GraphicsDevice = graphicsDevice;
         }
-
-        public GraphicsDevice GraphicsDevice { get; private set; }
 
         public void Begin()
         {
