@@ -87,6 +87,7 @@ namespace RalneDor.Gamestates
             this.AddPage((Page)new Page_Main(this.assets, audio, belrenexGamers));
             this.AddPage((Page)new Page_ChooseTutorial(this.assets, audio, levels));
             this.AddPage((Page)new Page_ChooseLevel(this.assets, audio, levels));
+            this.AddPage((Page)new Page_HighScores(this.assets, audio, levels));
             this.AddPage((Page)new Page_NewHighScore(this.assets, audio));
             this.AddPage((Page)new Page_NotNewHighScore(this.assets, audio));
             this.AddPage((Page)new Page_Credits(this.assets, audio));
