@@ -14,6 +14,8 @@ namespace RalneDor.Tests
         [InlineData(0)]
         [InlineData(1)]
         [InlineData(2)]
+        [InlineData(4)]
+        [InlineData(5)]
         public void TutorialPlaysToTheEndAndReturnsToTheList(int idx)
         {
             string input = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Tutorials", "tut_0" + idx + ".txt"));
