@@ -186,6 +186,19 @@ namespace RalneDor.Menus
                 userBackSelected(messages, userBackData);
         }
 
+        /// <summary>
+        /// Lines of text centred on x 128, from y down, 12 pixels apart.
+        /// </summary>
+        protected void RenderLines(Gfx.Data gfx, string[] lines, int y)
+        {
+            Vector2 xy = new Vector2(128, y);
+            foreach (string line in lines)
+            {
+                Txt.DrawOutlinedStringC(gfx, font, line, xy, Color.LightGreen);
+                xy.Y += 12;
+            }
+        }
+
         public virtual void Render(Gfx.Data gfx)
         {
             if (!string.IsNullOrEmpty(title))

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using Microsoft.Xna.Framework;
 using RalneDor.Data;
 using RalneDor.Gfx;
-using RalneDor.Utils;
 
 namespace RalneDor.Menus.Pages
 {
@@ -35,12 +33,7 @@ namespace RalneDor.Menus.Pages
         {
             base.Render(gfx);
 
-            Vector2 xy = new Vector2(128, 108);
-            foreach (string line in lines)
-            {
-                Txt.DrawOutlinedStringC(gfx, font, line, xy, Color.LightGreen);
-                xy.Y += 12;
-            }
+            RenderLines(gfx, lines, 108);
         }
     }
 }
