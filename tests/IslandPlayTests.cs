@@ -1,3 +1,5 @@
+using System.IO;
+using RalneDor.BelrenexTrc;
 using Xunit;
 
 namespace RalneDor.Tests
@@ -9,11 +11,13 @@ namespace RalneDor.Tests
     {
         private const string IslandOne = GameRun.ToMainMenu + "down\na\na\nwait 20\na\nwait 20\n";
 
+        private static readonly string ToTheEnd = GameRun.Repeat("click\nwait 30\n", 300);
+
         [Fact]
         public void IslandOnePlaysToItsEndAndTheListShowsTheScore()
         {
             string output = GameRun.Play(IslandOne + GameRun.Click(7, 5) + "wait 100\na\nwait 20\n" + GameRun.Click(10, 3) +
-                "wait 60\na\nwait 200\nlook\n" + GameRun.Repeat("click\nwait 30\n", 300) + "a\ndown\na\n");
+                "wait 60\na\nwait 200\nlook\n" + ToTheEnd + "a\ndown\na\n");
 
             string firstTurn = GameRun.Looks(output)[0];
             Assert.Contains("sprite tilesets/tileset_00 dest 112,48,16,16 src 0,16,16,16 White", firstTurn);
@@ -24,6 +28,17 @@ namespace RalneDor.Tests
             Assert.Contains("island complete!", output);
             Assert.Contains("you got a new high score!", output);
             Assert.Contains("=[ island 1 = 0 ]=", GameRun.LastScreen(output));
+        }
+
+        [Fact]
+        public void ALowerScoreLeavesTheHighScoreStanding()
+        {
+            Directory.CreateDirectory(GameRun.SaveFolder);
+            File.WriteAllText(Path.Combine(GameRun.SaveFolder, BelrenexFile.FileName), "score,game_01,5000");
+            string output = GameRun.Play(IslandOne + GameRun.Click(7, 5) + ToTheEnd, true);
+
+            Assert.Contains("you scored 0 on island 1", output);
+            Assert.Contains("the high score stands at 5000", output);
         }
 
         [Fact]

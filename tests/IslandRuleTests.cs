@@ -188,6 +188,22 @@ namespace RalneDor.Tests
         }
 
         [Fact]
+        public void ABoatTakesFourAndNoMore()
+        {
+            Build("~~~~~g~~~", "~~~~ggg~~", "~~~~gfg~~", "~~~~ggg~~", "~~~~gfg~~", "~~~gfBfg~", "~~~~gfg~~", "~~~~ggg~~");
+
+            for (int turn = 0; turn < 3; turn++)
+            {
+                Flood(5, turn);
+                Meteor(8, 8);
+                EndTurn();
+            }
+
+            Assert.Equal(400, osd.Score);
+            Assert.NotNull(At(4, 4));
+        }
+
+        [Fact]
         public void EveryFifthTurnTheNextHeightSinksAndAtTheEndThoseOnLandScore()
         {
             Build("~~~~~~~~~~", "~ssss~mmm~", "~sbbs~mkm~", "~ssss~mmm~");
