@@ -1,7 +1,7 @@
 namespace RalneDor.Maps
 {
     /// <summary>
-    /// Island 2: a broad island whose villagers live on the southern lowlands, with two boats waiting a couple of tiles off the south shore and a small peak in the north.
+    /// The game_02 island: a broad island whose villagers live on the southern lowlands, with two boats waiting a couple of tiles off the south shore and a small peak in the north.
     /// </summary>
     public class level_02
     {

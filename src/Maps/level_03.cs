@@ -1,7 +1,7 @@
 namespace RalneDor.Maps
 {
     /// <summary>
-    /// Island 3: a kidney-shaped green island whose villages are dotted with trees on the beaches and grassland, with one small wooded peak.
+    /// The game_03 island: a kidney-shaped green island whose villages are dotted with trees on the beaches and grassland, with one small wooded peak.
     /// </summary>
     public class level_03
     {

@@ -1,7 +1,7 @@
 namespace RalneDor.Maps
 {
     /// <summary>
-    /// Island 4: a line of trees cuts the western village off from the eastern mountain and guards the boat in the southern inlet; the long way round is over low sandbars.
+    /// The game_04 island: a line of trees cuts the western village off from the eastern mountain and guards the boat in the southern inlet; the long way round is over low sandbars.
     /// </summary>
     public class level_04
     {

@@ -1,7 +1,7 @@
 namespace RalneDor.Maps
 {
     /// <summary>
-    /// Island 5: a wide, flat island of sandbars and beaches with only a tiny wooded knoll for high ground, a few trees and rafts in the shallows.
+    /// The game_05 island: a wide, flat island of sandbars and beaches with only a tiny wooded knoll for high ground, a few trees and rafts in the shallows.
     /// </summary>
     public class level_05
     {

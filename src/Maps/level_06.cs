@@ -1,7 +1,7 @@
 namespace RalneDor.Maps
 {
     /// <summary>
-    /// Island 6: three islands a short stretch of sea apart - a western one and an eastern one each with its own peak, and a small low southern isle.
+    /// The game_06 island: three islands a short stretch of sea apart - a western one and an eastern one each with its own peak, and a small low southern isle.
     /// </summary>
     public class level_06
     {

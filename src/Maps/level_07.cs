@@ -1,7 +1,7 @@
 namespace RalneDor.Maps
 {
     /// <summary>
-    /// Island 7: one island split into four by narrow channels; only two quarters have a peak, with a boat and rafts waiting in the channels.
+    /// The game_07 island: one island split into four by narrow channels; only two quarters have a peak, with a boat and rafts waiting in the channels.
     /// </summary>
     public class level_07
     {

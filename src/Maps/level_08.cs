@@ -1,7 +1,7 @@
 namespace RalneDor.Maps
 {
     /// <summary>
-    /// Island 8: a low-lying island of sandbars and beaches around a shallow pond, with no high ground at all - only trees, rafts and a boat.
+    /// The game_08 island: a low-lying island of sandbars and beaches around a shallow pond, with no high ground at all - only trees, rafts and a boat.
     /// </summary>
     public class level_08
     {

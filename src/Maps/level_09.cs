@@ -1,7 +1,7 @@
 namespace RalneDor.Maps
 {
     /// <summary>
-    /// Island 9: a big crowded island with a shallow inner lagoon, sixteen atlanteans and very little to save them - one boat, one raft, two trees and a small far-off peak.
+    /// The game_09 island: a big crowded island with a shallow inner lagoon, sixteen atlanteans and very little to save them - one boat, one raft, two trees and a small far-off peak.
     /// </summary>
     public class level_09
     {

@@ -1,7 +1,7 @@
 namespace RalneDor.Maps
 {
     /// <summary>
-    /// Island 10: a friendly wooded island with a peak, boats moored by the south-east shore where a farmer can step straight aboard, trees and a raft.
+    /// The game_10 island: a friendly wooded island with a peak, boats moored by the south-east shore where a farmer can step straight aboard, trees and a raft.
     /// </summary>
     public class level_10
     {

@@ -1,7 +1,7 @@
 namespace RalneDor.Maps
 {
     /// <summary>
-    /// Island 11: a ring-shaped atoll around a sheltered lagoon with boats and a raft inside it, and a peak on each side of the ring.
+    /// The game_11 island: a ring-shaped atoll around a sheltered lagoon with boats and a raft inside it, and a peak on each side of the ring.
     /// </summary>
     public class level_11
     {

@@ -1,7 +1,7 @@
 namespace RalneDor.Maps
 {
     /// <summary>
-    /// Island 12: a long, thin island running diagonally from south-west to north-east along a wooded ridge with a short mountain spine.
+    /// The game_12 island: a long, thin island running diagonally from south-west to north-east along a wooded ridge with a short mountain spine.
     /// </summary>
     public class level_12
     {

@@ -1,7 +1,7 @@
 namespace RalneDor.Maps
 {
     /// <summary>
-    /// Island 13: twin peaks - two mountains at opposite corners of the island with a grassy valley between them and a boat in the southern cove.
+    /// The game_13 island: twin peaks - two mountains at opposite corners of the island with a grassy valley between them and a boat in the southern cove.
     /// </summary>
     public class level_13
     {

@@ -1,7 +1,7 @@
 namespace RalneDor.Maps
 {
     /// <summary>
-    /// Island 14: a scatter of small isles - one with a peak, the rest low - with boats and rafts moored between them.
+    /// The game_14 island: a scatter of small isles - one with a peak, the rest low - with boats and rafts moored between them.
     /// </summary>
     public class level_14
     {

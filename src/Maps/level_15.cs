@@ -1,7 +1,7 @@
 namespace RalneDor.Maps
 {
     /// <summary>
-    /// Island 15: one big mountain filling the island, ringed by woods and a thin strip of grass and beach, with a cliff on its southern face.
+    /// The game_15 island: one big mountain filling the island, ringed by woods and a thin strip of grass and beach, with a cliff on its southern face.
     /// </summary>
     public class level_15
     {

@@ -1,7 +1,7 @@
 namespace RalneDor.Maps
 {
     /// <summary>
-    /// Island 16: a horseshoe island wrapped around a deep southern bay with boats in it, a peak on each arm and the villages along the bay shore.
+    /// The game_16 island: a horseshoe island wrapped around a deep southern bay with boats in it, a peak on each arm and the villages along the bay shore.
     /// </summary>
     public class level_16
     {
