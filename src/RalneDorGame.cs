@@ -22,7 +22,6 @@ namespace RalneDor
 
         public static string[] SongNames = new string[] { "song_01", "song_02", "song_03" };
 
-        private Assets assets;
         private BelrenexGamers belrenexGamers;
         private StateMngr stateMngr;
 
@@ -31,14 +30,8 @@ namespace RalneDor
         {
         }
 
-        public StateMngr StateMngr
-        {
-            get { return stateMngr; }
-        }
-
         protected override void LoadContent(Gfx.Data gfx, Assets assets)
         {
-            this.assets = assets;
             gfx.W = 256;
             gfx.H = 256;
             target = new Target(gfx, gfx.W, gfx.H, false);

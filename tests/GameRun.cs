@@ -6,6 +6,7 @@ using EasyStorage;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using RalneDor;
+using RalneDor.BelrenexTrc;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -40,6 +41,15 @@ namespace RalneDor.Tests
                 game.Run();
             }
             return output.ToString();
+        }
+
+        /// <summary>
+        /// Puts a save file in place for the next Play that keeps saves.
+        /// </summary>
+        public static void WriteSave(string text)
+        {
+            Directory.CreateDirectory(SaveFolder);
+            File.WriteAllText(Path.Combine(SaveFolder, BelrenexFile.FileName), text);
         }
 
         /// <summary>

@@ -1,5 +1,3 @@
-using System.IO;
-using RalneDor.BelrenexTrc;
 using Xunit;
 
 namespace RalneDor.Tests
@@ -33,8 +31,7 @@ namespace RalneDor.Tests
         [Fact]
         public void ALowerScoreLeavesTheHighScoreStanding()
         {
-            Directory.CreateDirectory(GameRun.SaveFolder);
-            File.WriteAllText(Path.Combine(GameRun.SaveFolder, BelrenexFile.FileName), "score,game_01,5000");
+            GameRun.WriteSave("score,game_01,5000");
             string output = GameRun.Play(IslandOne + GameRun.Click(7, 5) + ToTheEnd, true);
 
             Assert.Contains("you scored 0 on island 1", output);

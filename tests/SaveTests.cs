@@ -1,5 +1,3 @@
-using System.IO;
-using RalneDor.BelrenexTrc;
 using Xunit;
 
 namespace RalneDor.Tests
@@ -25,8 +23,7 @@ namespace RalneDor.Tests
         [Fact]
         public void ADamagedFileLeavesTheDefaults()
         {
-            Directory.CreateDirectory(GameRun.SaveFolder);
-            File.WriteAllText(Path.Combine(GameRun.SaveFolder, BelrenexFile.FileName), "int,volume_music,9\nscore,game_01,12\nscore,game_01");
+            GameRun.WriteSave("int,volume_music,9\nscore,game_01,12\nscore,game_01");
             string output = GameRun.Play(CheckAfterStart, true);
 
             Assert.Contains("=[ island 1 ]=", output);

@@ -10,11 +10,9 @@ namespace RalneDor.Data
     {
         public UserInput Main;
         public UserMouse Mouse;
-        private Game game;
 
         public InputMngr(Game game)
         {
-            this.game = game;
             Main = new UserInput(PlayerIndex.One);
             Mouse = new UserMouse();
         }

@@ -17,14 +17,12 @@ namespace RalneDor.Gameplay
         private List<Item> items = new List<Item>();
         private Level level;
         private Osd osd;
-        private AudioMngr audio;
         private Texture2D texRescued;
         private int changeTimer;
 
         public Items(Assets assets, Osd osd, AudioMngr audio)
         {
             this.osd = osd;
-            this.audio = audio;
             texRescued = assets.Tex("gameicon_rescue_00");
         }
 

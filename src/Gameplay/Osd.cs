@@ -41,11 +41,9 @@ namespace RalneDor.Gameplay
         private Texture2D texStates;
         private Texture2D texClock;
         private Texture2D texScore;
-        private AudioMngr audio;
 
         public Osd(Assets assets, AudioMngr audio)
         {
-            this.audio = audio;
             font = assets.Font("debug");
             texWhite = assets.Tex("white");
             texStates = assets.Tex("gameicon_states_00");
@@ -164,7 +162,6 @@ namespace RalneDor.Gameplay
         {
             stage = PlayingGame.States.Success;
             isCompleted = true;
-            state = States.Off;
             xyText = new Vector2(-256, 80);
             xyBg = new Vector2(0, 336);
             state = States.ComingOn;

@@ -11,7 +11,6 @@ namespace RalneDor.Gameplay
     public class TidalWave
     {
         private LandDestruction landDestruction;
-        private Osd osd;
         private Level level;
         private int sinkHeight;
         private List<Point> toSink;
@@ -20,7 +19,6 @@ namespace RalneDor.Gameplay
         public TidalWave(Assets assets, LandDestruction landDestruction, Osd osd)
         {
             this.landDestruction = landDestruction;
-            this.osd = osd;
         }
 
         public void Init(Level level)

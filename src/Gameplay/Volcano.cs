@@ -15,9 +15,7 @@ namespace RalneDor.Gameplay
         private const int fallTime = 32;
 
         private Population population;
-        private Osd osd;
         private Items items;
-        private AudioMngr audio;
         private Level level;
         private Point xy;
         private bool isFalling;
@@ -26,9 +24,7 @@ namespace RalneDor.Gameplay
         public Volcano(Assets assets, Population population, Osd osd, Items items, AudioMngr audio)
         {
             this.population = population;
-            this.osd = osd;
             this.items = items;
-            this.audio = audio;
         }
 
         public void Init(Level level)
