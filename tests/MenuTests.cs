@@ -22,6 +22,15 @@ namespace RalneDor.Tests
         }
 
         [Fact]
+        public void PadRightFromIslandOneReachesTheOpenIslandElevenPastTheLockedOnes()
+        {
+            string output = GameRun.Play(GameRun.ToMainMenu + "down\na\nwait 2\nright\nwait 2\na\nwait 20\n");
+
+            Assert.Contains("=[ island 11 ]=", output);
+            Assert.Contains("if i was was an atlantean, i'd learn to", output);
+        }
+
+        [Fact]
         public void GraphicsPageTogglesSmoothPixelsAndChangesTheStretchRectangle()
         {
             string output = GameRun.Play(GameRun.ToMainMenu + "down\ndown\ndown\na\nlook\na\ndown\na\nlook\ndown\na\nlook\n");

@@ -247,6 +247,8 @@ namespace RalneDor.Menus
         /// <summary>
         /// Follows the links in one direction, passing over controls that cannot be selected. It
         /// stops at a missing link or when the chain comes back to a control already visited.
+        /// A left or right move that finds nothing goes on to the nearest selectable control in
+        /// the column of the first control it met, by that control's up and down links, up first.
         /// </summary>
         private void Move(UserInput.Inputs direction, List<string> messages)
         {
@@ -254,7 +256,8 @@ namespace RalneDor.Menus
                 return;
             List<Control> visited = new List<Control>();
             visited.Add(current);
-            Control next = Link(current, direction);
+            Control first = Link(current, direction);
+            Control next = first;
             while (next != null && !visited.Contains(next))
             {
                 if (CanSelect(next))
@@ -264,6 +267,25 @@ namespace RalneDor.Menus
                 }
                 visited.Add(next);
                 next = Link(next, direction);
+            }
+            if (first == null || direction == UserInput.Inputs.MenuUp || direction == UserInput.Inputs.MenuDown)
+                return;
+            Control up = first.Up;
+            Control down = first.Down;
+            for (int step = 0; step < Controls.Count && (up != null || down != null); step++)
+            {
+                if (up != null && CanSelect(up))
+                {
+                    Select(up, messages);
+                    return;
+                }
+                if (down != null && CanSelect(down))
+                {
+                    Select(down, messages);
+                    return;
+                }
+                up = up != null ? up.Up : null;
+                down = down != null ? down.Down : null;
             }
         }
 
