@@ -47,7 +47,14 @@ namespace RalneDor.BelrenexTrc
         /// </summary>
         private void BeginGetProfile_Callback(IAsyncResult ar)
         {
-            Profile = Gamer.EndGetProfile(ar);
+            try
+            {
+                Profile = Gamer.EndGetProfile(ar);
+            }
+            catch (Exception)
+            {
+                // A failed request leaves Profile null, so Update asks again.
+            }
             asyncResult = null;
         }
     }
