@@ -12,9 +12,9 @@ namespace RalneDor.Data
     {
         public Vector2 LeftStick = Vector2.Zero;
         public PlayerIndex Idx;
-        private bool[] current = new bool[13];
-        private bool[] old = new bool[13];
-        private int[] heldFor = new int[13];
+        private bool[] current = new bool[(int)Inputs.Count];
+        private bool[] old = new bool[(int)Inputs.Count];
+        private int[] heldFor = new int[(int)Inputs.Count];
 
         public UserInput(PlayerIndex playerIdx)
         {
@@ -35,10 +35,10 @@ namespace RalneDor.Data
         /// </summary>
         public bool IsPressedOrRepeated(UserInput.Inputs buttons)
         {
-            int num1 = this.heldFor[(int)buttons];
-            int num2 = 40;
-            int num3 = 4;
-            return this.IsPressed(buttons) || this.IsDown(buttons) && num1 >= num2 && (num1 - num2) % num3 == 0;
+            int held = this.heldFor[(int)buttons];
+            int repeatDelay = 40;
+            int repeatInterval = 4;
+            return this.IsPressed(buttons) || this.IsDown(buttons) && held >= repeatDelay && (held - repeatDelay) % repeatInterval == 0;
         }
 
         public bool IsReleased(UserInput.Inputs buttons)
@@ -55,35 +55,35 @@ namespace RalneDor.Data
         {
             // Copy into old first, so IsPressed and IsReleased compare against the previous
             // update.
-            for (int index = 0; index < 13; ++index)
+            for (int index = 0; index < (int)Inputs.Count; ++index)
                 this.old[index] = this.current[index];
             GamePadState state = GamePad.GetState(this.Idx);
             this.LeftStick.X = state.ThumbSticks.Left.X;
             // The Y axis is flipped so that pushing the stick down gives a positive value.
             this.LeftStick.Y = -state.ThumbSticks.Left.Y;
-            float num1 = 0.2f;
+            float deadZone = 0.2f;
             // Dead zone: the stick reads zero only when both axes are under 0.2. A push on one
             // axis keeps both values.
-            if ((double)Math.Abs(this.LeftStick.X) < (double)num1 && (double)Math.Abs(this.LeftStick.Y) < (double)num1)
+            if (Math.Abs(this.LeftStick.X) < deadZone && Math.Abs(this.LeftStick.Y) < deadZone)
                 this.LeftStick.X = this.LeftStick.Y = 0.0f;
-            float num2 = 0.5f;
-            this.current[0] = state.Buttons.Back == ButtonState.Pressed;
-            this.current[2] = state.Buttons.Start == ButtonState.Pressed;
-            this.current[3] = state.Buttons.A == ButtonState.Pressed;
-            this.current[1] = state.Buttons.B == ButtonState.Pressed;
+            float menuThreshold = 0.5f;
+            this.current[(int)Inputs.Quit] = state.Buttons.Back == ButtonState.Pressed;
+            this.current[(int)Inputs.MenuActivate] = state.Buttons.Start == ButtonState.Pressed;
+            this.current[(int)Inputs.MenuAccept] = state.Buttons.A == ButtonState.Pressed;
+            this.current[(int)Inputs.MenuCancel] = state.Buttons.B == ButtonState.Pressed;
             // Menu directions accept either the D-pad or the stick beyond 0.5. The Raw inputs use
             // the D-pad only.
-            this.current[4] = state.DPad.Up == ButtonState.Pressed || (double)this.LeftStick.Y < -(double)num2;
-            this.current[5] = state.DPad.Down == ButtonState.Pressed || (double)this.LeftStick.Y > (double)num2;
-            this.current[6] = state.DPad.Left == ButtonState.Pressed || (double)this.LeftStick.X < -(double)num2;
-            this.current[7] = state.DPad.Right == ButtonState.Pressed || (double)this.LeftStick.X > (double)num2;
+            this.current[(int)Inputs.MenuUp] = state.DPad.Up == ButtonState.Pressed || this.LeftStick.Y < -menuThreshold;
+            this.current[(int)Inputs.MenuDown] = state.DPad.Down == ButtonState.Pressed || this.LeftStick.Y > menuThreshold;
+            this.current[(int)Inputs.MenuLeft] = state.DPad.Left == ButtonState.Pressed || this.LeftStick.X < -menuThreshold;
+            this.current[(int)Inputs.MenuRight] = state.DPad.Right == ButtonState.Pressed || this.LeftStick.X > menuThreshold;
             // MenuSkip and MenuAccept both read the A button.
-            this.current[8] = state.Buttons.A == ButtonState.Pressed;
-            this.current[9] = state.DPad.Up == ButtonState.Pressed;
-            this.current[10] = state.DPad.Down == ButtonState.Pressed;
-            this.current[11] = state.DPad.Left == ButtonState.Pressed;
-            this.current[12] = state.DPad.Right == ButtonState.Pressed;
-            for (int index = 0; index < 13; ++index)
+            this.current[(int)Inputs.MenuSkip] = state.Buttons.A == ButtonState.Pressed;
+            this.current[(int)Inputs.RawUp] = state.DPad.Up == ButtonState.Pressed;
+            this.current[(int)Inputs.RawDown] = state.DPad.Down == ButtonState.Pressed;
+            this.current[(int)Inputs.RawLeft] = state.DPad.Left == ButtonState.Pressed;
+            this.current[(int)Inputs.RawRight] = state.DPad.Right == ButtonState.Pressed;
+            for (int index = 0; index < (int)Inputs.Count; ++index)
             {
                 // An input pressed on this update has heldFor of 1. Release resets it to 0.
                 if (this.current[index])
@@ -109,7 +109,7 @@ namespace RalneDor.Data
             RawLeft = 11,
             RawRight = 12,
             /// <summary>
-            /// Count must equal the 13-element array size used above.
+            /// Count sizes the arrays above, so it must stay last.
             /// </summary>
             Count = 13,
         }
