@@ -33,7 +33,7 @@ namespace RalneDor.Engine
 
             // The window stays windowed in this base version, whatever -f says. Subclasses may
             // override SetMainBufferData.
-            bool isFullScreen = System.Linq.Enumerable.Contains(args, "-f");
+            bool isFullScreen = args.Contains("-f");
 
             graphics = new GraphicsDeviceManager(this);
             SetMainBufferData(graphics, isFullScreen);
