@@ -44,7 +44,7 @@ namespace RalneDor.Gamestates
         private int waterOffset;
         private bool guideIsOnScreen;
         private bool drawDummyLevel;
-        public bool hasLoadedData;
+        public bool HasLoadedData;
 
         /// <summary>
         /// titleLevel is looked up by the "title_01" key, so that level must already be in the
@@ -82,19 +82,19 @@ namespace RalneDor.Gamestates
             // Every name later used by TurnToPage or by page casts must be added here. Those names
             // are "title", "main", "choose_tutorial", "new_high_score", "not_new_high_score" and
             // "ingame_pause".
-            this.AddPage((Page)new Page_Title(this.assets, audio));
-            this.AddPage((Page)new Page_TrialMode(this.assets, audio));
-            this.AddPage((Page)new Page_Main(this.assets, audio, belrenexGamers));
-            this.AddPage((Page)new Page_ChooseTutorial(this.assets, audio, levels));
-            this.AddPage((Page)new Page_ChooseLevel(this.assets, audio, levels));
-            this.AddPage((Page)new Page_HighScores(this.assets, audio, levels));
-            this.AddPage((Page)new Page_NewHighScore(this.assets, audio));
-            this.AddPage((Page)new Page_NotNewHighScore(this.assets, audio));
-            this.AddPage((Page)new Page_Credits(this.assets, audio));
-            this.AddPage((Page)new Page_Options(this.assets, audio, options));
-            this.AddPage((Page)new Page_Audio(this.assets, audio, options));
-            this.AddPage((Page)new Page_QuitConfirm(this.assets, audio));
-            this.AddPage((Page)new Page_IngamePause(this.assets, audio, options));
+            this.AddPage(new Page_Title(this.assets, audio));
+            this.AddPage(new Page_TrialMode(this.assets, audio));
+            this.AddPage(new Page_Main(this.assets, audio, belrenexGamers));
+            this.AddPage(new Page_ChooseTutorial(this.assets, audio, levels));
+            this.AddPage(new Page_ChooseLevel(this.assets, audio, levels));
+            this.AddPage(new Page_HighScores(this.assets, audio, levels));
+            this.AddPage(new Page_NewHighScore(this.assets, audio));
+            this.AddPage(new Page_NotNewHighScore(this.assets, audio));
+            this.AddPage(new Page_Credits(this.assets, audio));
+            this.AddPage(new Page_Options(this.assets, audio, options));
+            this.AddPage(new Page_Audio(this.assets, audio, options));
+            this.AddPage(new Page_QuitConfirm(this.assets, audio));
+            this.AddPage(new Page_IngamePause(this.assets, audio, options));
             this.TurnToPage("title", true);
         }
 
@@ -133,7 +133,7 @@ namespace RalneDor.Gamestates
             this.titleLevel.Init();
             this.ResetMenus();
             this.TurnToPage("title", true);
-            this.tempLevel = (Level)null;
+            this.tempLevel = null;
         }
 
         public void InitFromTutorial(Level justPlayed)
@@ -149,7 +149,7 @@ namespace RalneDor.Gamestates
                 Page_ChooseTutorial page = (Page_ChooseTutorial)this.pages["choose_tutorial"];
                 page.SetAsCurrent(justPlayed.MenuOptionName, true);
             }
-            this.tempLevel = (Level)null;
+            this.tempLevel = null;
         }
 
         public void InitFromLevel()
@@ -159,7 +159,7 @@ namespace RalneDor.Gamestates
             this.titleLevel.Init();
             this.ResetMenus();
             this.TurnToPage("main", true);
-            this.tempLevel = (Level)null;
+            this.tempLevel = null;
         }
 
         public void InitFromLevel(Level justPlayed, int justScored)
@@ -187,7 +187,7 @@ namespace RalneDor.Gamestates
                 page.JustScored = justScored;
                 this.TurnToPage("not_new_high_score", true);
             }
-            this.tempLevel = (Level)null;
+            this.tempLevel = null;
         }
 
         public void InitPauseMenu()
@@ -206,12 +206,12 @@ namespace RalneDor.Gamestates
             if (!this.IsActive)
                 return;
             // Saved data loads once, on the first active update that has an enabled save device
-            // with a valid storage device. Until then, hasLoadedData stays false and the check
+            // with a valid storage device. Until then, HasLoadedData stays false and the check
             // repeats each update.
-            if (!this.hasLoadedData && this.belrenexFile.saveDevice.Enabled && this.belrenexFile.saveDevice.HasValidStorageDevice)
+            if (!this.HasLoadedData && this.belrenexFile.saveDevice.Enabled && this.belrenexFile.saveDevice.HasValidStorageDevice)
             {
                 this.LoadConfigFile2();
-                this.hasLoadedData = true;
+                this.HasLoadedData = true;
             }
             if (this.guideIsOnScreen)
                 return;
@@ -244,7 +244,7 @@ namespace RalneDor.Gamestates
                 level.RenderLayer(gfx, Level.LayerTypes.Items, 0);
                 level.RenderLayer(gfx, Level.LayerTypes.People, 0);
                 gfx.CurrentSprites.Batch.Draw(this.texOverlay, Vector2.Zero, Color.White);
-                Color color = new Color((byte)0, (byte)0, (byte)0, (byte)96);
+                Color color = new Color(0, 0, 0, 96);
                 // A translucent black rectangle, with alpha 96 of 255, covers a 256 by 256 area
                 // over the level and overlay so the menu text stays readable.
                 gfx.CurrentSprites.Batch.Draw(this.texWhite, new Rectangle(0, 0, 256, 256), color);
@@ -268,14 +268,14 @@ namespace RalneDor.Gamestates
         {
             while (this.Messages.Count > 0)
             {
-                string str = this.Messages[0];
+                string message = this.Messages[0];
                 this.Messages.RemoveAt(0);
-                string[] strArray = str.Split(',');
-                switch (strArray[0])
+                string[] parts = message.Split(',');
+                switch (parts[0])
                 {
                     case "bool":
                         this.audio.PlaySfx("menu_select_pos");
-                        this.options.Bools[strArray[1]] = bool.Parse(strArray[2]);
+                        this.options.Bools[parts[1]] = bool.Parse(parts[2]);
                         break;
                     case "buy":
                         this.audio.PlaySfx("menu_page_forwards");
@@ -313,11 +313,11 @@ namespace RalneDor.Gamestates
                         break;
                     case "int":
                         this.audio.PlaySfx("menu_select_pos");
-                        this.options.Ints[strArray[1]] = int.Parse(strArray[2]);
+                        this.options.Ints[parts[1]] = int.Parse(parts[2]);
                         break;
                     case "play_music":
                         this.audio.PlaySfx("menu_select_pos");
-                        this.audio.JustLoopThisSong(int.Parse(strArray[1]));
+                        this.audio.JustLoopThisSong(int.Parse(parts[1]));
                         break;
                     case "quit":
                         stateMngr.IsQuitting = true;
@@ -326,15 +326,15 @@ namespace RalneDor.Gamestates
                         // This uses the dictionary indexer, so an unknown level id throws.
                         // Choosing the title level only clears the override. Init runs only when
                         // the backdrop actually changes, so repeated messages do not restart it.
-                        Level level1 = this.levels[strArray[1]];
-                        if (level1 == this.titleLevel)
+                        Level backdrop = this.levels[parts[1]];
+                        if (backdrop == this.titleLevel)
                         {
-                            this.tempLevel = (Level)null;
+                            this.tempLevel = null;
                             break;
                         }
-                        if (level1 != this.tempLevel)
+                        if (backdrop != this.tempLevel)
                         {
-                            this.tempLevel = level1;
+                            this.tempLevel = backdrop;
                             this.tempLevel.Init();
                         }
                         break;
@@ -342,7 +342,7 @@ namespace RalneDor.Gamestates
                         this.audio.PlaySfx("menu_page_forwards");
                         // The level is set before PlayingGame.Init, which runs with it in place.
                         // The front end then deactivates itself.
-                        stateMngr.PlayingGame.SetLevelToPlay(strArray[1]);
+                        stateMngr.PlayingGame.SetLevelToPlay(parts[1]);
                         stateMngr.PlayingGame.Init();
                         stateMngr.PlayingGame.IsActive = true;
                         stateMngr.IngamePause.Init();
@@ -352,53 +352,50 @@ namespace RalneDor.Gamestates
                         this.audio.PlaySfx("menu_select_pos");
                         // Storage is chosen before the page turn. That page is not reset.
                         this.belrenexFile.ChooseStorage(update);
-                        this.TurnToPage(strArray[1], false);
+                        this.TurnToPage(parts[1], false);
                         break;
                     case "stretch_image":
                         this.audio.PlaySfx("menu_select_pos");
-                        this.options.ScreenSetPreset(int.Parse(strArray[1]));
+                        this.options.ScreenSetPreset(int.Parse(parts[1]));
                         break;
                     case "to_menu":
                         this.audio.PlaySfx("menu_page_forwards");
-                        this.TurnToPage(strArray[1], false);
+                        this.TurnToPage(parts[1], false);
                         break;
                     case "to_menu_reset":
                         this.audio.PlaySfx("menu_page_forwards");
                         this.currentPage.Reset();
-                        this.TurnToPage(strArray[1], false);
-                        this.tempLevel = (Level)null;
+                        this.TurnToPage(parts[1], false);
+                        this.tempLevel = null;
                         break;
                     case "to_menu_reset_save":
                         this.audio.PlaySfx("menu_page_forwards");
                         this.SaveConfigFile2();
                         this.currentPage.Reset();
-                        this.TurnToPage(strArray[1], false);
+                        this.TurnToPage(parts[1], false);
                         break;
                     case "to_menu_reset_save_restart_music":
                         this.audio.PlaySfx("menu_page_forwards");
                         this.SaveConfigFile2();
                         this.currentPage.Reset();
-                        this.TurnToPage(strArray[1], false);
+                        this.TurnToPage(parts[1], false);
                         this.audio.AdvanceAndUsePlaylist(false);
                         break;
                     case "tweak_screen":
                         // The sound plays only when TweakPreset reports true.
-                        if (this.options.TweakPreset(int.Parse(strArray[1])))
-                        {
+                        if (this.options.TweakPreset(int.Parse(parts[1])))
                             this.audio.PlaySfx("menu_select_pos");
-                            break;
-                        }
                         break;
                     case "volume_music":
                         this.audio.PlaySfx("menu_select_pos");
                         // Unlike "int", this stores under the message kind itself ("volume_music"
                         // or "volume_sfx"), and the value is in the second field.
-                        this.options.Ints[strArray[0]] = int.Parse(strArray[1]);
-                        this.audio.VolumeMusic = int.Parse(strArray[1]);
+                        this.options.Ints[parts[0]] = int.Parse(parts[1]);
+                        this.audio.VolumeMusic = int.Parse(parts[1]);
                         break;
                     case "volume_sfx":
-                        this.options.Ints[strArray[0]] = int.Parse(strArray[1]);
-                        this.audio.VolumeSfx = int.Parse(strArray[1]);
+                        this.options.Ints[parts[0]] = int.Parse(parts[1]);
+                        this.audio.VolumeSfx = int.Parse(parts[1]);
                         // The sound plays after the volume is set, so it is heard at the new
                         // level.
                         this.audio.PlaySfx("menu_select_pos");
@@ -407,7 +404,7 @@ namespace RalneDor.Gamestates
             }
         }
 
-        private void myCallback(IAsyncResult ar)
+        private void BeginShowStorageDeviceSelector_Callback(IAsyncResult ar)
         {
         }
 
@@ -431,16 +428,13 @@ namespace RalneDor.Gamestates
             try
             {
                 this.guideIsOnScreen = true;
-                Guide.BeginShowStorageDeviceSelector(new AsyncCallback(this.myCallback), (object)null);
+                Guide.BeginShowStorageDeviceSelector(new AsyncCallback(this.BeginShowStorageDeviceSelector_Callback), null);
                 FileStream fileStream = new FileStream(StorageContainer.TitleLocation + "\\config.txt", FileMode.Open);
-                StreamReader streamReader = new StreamReader((Stream)fileStream);
-                string str1;
-                while ((str1 = streamReader.ReadLine()) != "#end")
+                StreamReader streamReader = new StreamReader(fileStream);
+                string id;
+                while ((id = streamReader.ReadLine()) != "#end")
                 {
-                    string id = str1;
-                    string str2 = streamReader.ReadLine();
-                    int num2 = int.Parse(str2);
-                    this.levels[id].HighScore = num2;
+                    this.levels[id].HighScore = int.Parse(streamReader.ReadLine());
                 }
                 streamReader.Close();
                 fileStream.Close();
@@ -460,7 +454,7 @@ namespace RalneDor.Gamestates
             try
             {
                 FileStream fileStream = new FileStream(StorageContainer.TitleLocation + "\\config.txt", FileMode.Create);
-                StreamWriter streamWriter = new StreamWriter((Stream)fileStream);
+                StreamWriter streamWriter = new StreamWriter(fileStream);
                 foreach (Level level in this.levels.Values)
                 {
                     streamWriter.WriteLine(level.Id);
