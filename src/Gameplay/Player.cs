@@ -17,7 +17,7 @@ namespace RalneDor.Gameplay
             this.volcano = volcano;
             this.population = population;
 
-            TexCursor = assets.Tex("cursor_outline_00");
+            texCursor = assets.Tex("cursor_outline_00");
             cursorSpeed = 4;
 
             // One reused slot: every flood reports a single cell to avoid, so no array is
@@ -47,7 +47,7 @@ namespace RalneDor.Gameplay
                 return true;
             }
 
-            var keyboard = update.Input.Main;
+            var input = update.Input.Main;
             var mouse = update.Input.Mouse;
 
             this.canSelect = canSelect;
@@ -106,7 +106,7 @@ namespace RalneDor.Gameplay
             // Checked even when canSelect is false, so the OSD can be opened while selection is
             // blocked.
             if (preventOsd == false && osd.IsVisible == false
-                && keyboard.IsPressed(Data.UserInput.Inputs.MenuCancel))
+                && input.IsPressed(Data.UserInput.Inputs.MenuCancel))
             {
                 osd.Show();
             }
@@ -121,7 +121,7 @@ namespace RalneDor.Gameplay
                 // Frame column from the animation counter, e.g. cursorAnim 27 / 4 = frame 6,
                 // source x 96, on a strip of 10 frames each 16 px wide.
                 var src = new Rectangle(cursorAnim / cursorSpeed * 16, 0, 16, 16);
-                gfx.CurrentSprites.Batch.Draw(TexCursor, new Vector2(cursorXy.X * 16, cursorXy.Y * 16), src, cursorColor);
+                gfx.CurrentSprites.Batch.Draw(texCursor, new Vector2(cursorXy.X * 16, cursorXy.Y * 16), src, cursorColor);
             }
         }
 
@@ -197,7 +197,7 @@ namespace RalneDor.Gameplay
             return false;
         }
 
-        private Texture2D TexCursor;
+        private Texture2D texCursor;
         private int cursorAnim, cursorSpeed;
         private Color cursorColor;
 

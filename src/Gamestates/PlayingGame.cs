@@ -266,10 +266,10 @@ namespace RalneDor.Gamestates
 
         private void UpdateSelectLand(Data.Update update, StateMngr stateMngr)
         {
-            bool pokeChill = player.Update(update, stateMngr, !osd.IsVisible, true, false, tutorial);
+            bool tookAction = player.Update(update, stateMngr, !osd.IsVisible, true, false, tutorial);
             population.Update(update, stateMngr, false, tutorial);
 
-            if (pokeChill)
+            if (tookAction)
             {
                 State = States.Playing_DoLandRemoval;
                 osd.SetPlayingGameState(State);
@@ -319,10 +319,10 @@ namespace RalneDor.Gamestates
 
         private void UpdateSelectVolcano(Data.Update update, StateMngr stateMngr)
         {
-            bool pokeChill = player.Update(update, stateMngr, !osd.IsVisible, false, false, tutorial);
+            bool tookAction = player.Update(update, stateMngr, !osd.IsVisible, false, false, tutorial);
             population.Update(update, stateMngr, false, tutorial);
 
-            if (pokeChill)
+            if (tookAction)
             {
                 if (!tutorial.ShouldSkip(Tutorial.Skips.DoVolcano))
                 {
@@ -526,8 +526,8 @@ namespace RalneDor.Gamestates
                 // The cheer threshold drops linearly with score, from 4000 at score 0 to 3500 at
                 // score 4000 and above. random.Next(4000) gives 0 to 3999, so a cheer has about a
                 // 1 in 4000 chance per update at score 1, rising to 1 in 8 at 4000.
-                int fewer = (int)(MathHelper.Clamp(4000 - osd.Score*(4000-3500)/4000, 3500, 4000));
-                if (random.Next(4000) > fewer)
+                int cheerThreshold = (int)MathHelper.Clamp(4000 - osd.Score*(4000-3500)/4000, 3500, 4000);
+                if (random.Next(4000) > cheerThreshold)
                 {
                     audio.PlaySfx("game_char_cheer");
                 }
