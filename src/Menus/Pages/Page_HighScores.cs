@@ -35,7 +35,7 @@ namespace RalneDor.Menus.Pages
          
             this.levels = levels;
 
-            SetUserBackSelected(new Page.UserBackSelected(backCallback), null);
+            SetUserBackSelected(backCallback, null);
         }
 
 

@@ -30,29 +30,29 @@ namespace RalneDor.Menus.Pages
 
             // Text is centred on x = 128 and moves down 12 px per line, with an extra 12 px gap
             // after the second line.
-            var x = new Vector2(128, 108);
+            var xy = new Vector2(128, 108);
 
-            Utils.Txt.DrawOutlinedStringC(gfx, font, "congratulations!", x, Color.Yellow);
-            x.Y += 12;
+            Utils.Txt.DrawOutlinedStringC(gfx, font, "congratulations!", xy, Color.Yellow);
+            xy.Y += 12;
 
-            Utils.Txt.DrawOutlinedStringC(gfx, font, "you got a new high score!", x, Color.Orange);
-            x.Y += 24;
+            Utils.Txt.DrawOutlinedStringC(gfx, font, "you got a new high score!", xy, Color.Orange);
+            xy.Y += 24;
 
             // Reads the score from Level.HighScore, so the level must already hold the new score.
-            Utils.Txt.DrawOutlinedStringC(gfx, font, "you scored " + Level.HighScore.ToString() + " on " + Level.NiceName, x, Color.Orange);
-            x.Y += 12;
+            Utils.Txt.DrawOutlinedStringC(gfx, font, "you scored " + Level.HighScore.ToString() + " on " + Level.NiceName, xy, Color.Orange);
+            xy.Y += 12;
 
             // A negative PreviousBestScore means no earlier score exists; zero still counts as a
             // real previous score.
             if (PreviousBestScore >= 0)
             {
-                Utils.Txt.DrawOutlinedStringC(gfx, font, "the previous highest was " + PreviousBestScore.ToString(), x, Color.Orange);
-                x.Y += 12;
+                Utils.Txt.DrawOutlinedStringC(gfx, font, "the previous highest was " + PreviousBestScore.ToString(), xy, Color.Orange);
+                xy.Y += 12;
             }
             else
             {
-                Utils.Txt.DrawOutlinedStringC(gfx, font, "there was no previous high score", x, Color.Orange);
-                x.Y += 12;
+                Utils.Txt.DrawOutlinedStringC(gfx, font, "there was no previous high score", xy, Color.Orange);
+                xy.Y += 12;
             }
         }
     }
