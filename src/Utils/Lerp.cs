@@ -69,12 +69,11 @@ namespace RalneDor.Utils
 
         public static int RampUp(int value, int outputRange, int rampRange)
         {
-            int value2 = value;
-            if(value2 >= rampRange)   
+            if(value >= rampRange)   
                 return outputRange;
 
             // Values at or beyond rampRange clamp to outputRange. Values below 0 are not clamped.
-            return (value2 * outputRange)/rampRange;
+            return (value * outputRange)/rampRange;
         }
 
         public static int RampDown(int value, int outputRange, int rampRange)
