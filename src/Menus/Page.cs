@@ -218,7 +218,7 @@ namespace RalneDor.Menus
                 else
                     x = (int)control.Xy.X - Width(s) - (selected ? 0 : Width(CloseMark));
 
-                Color color = !selectable ? new Color((byte)128, (byte)128, (byte)128) : (selected ? Color.Yellow : Color.White);
+                Color color = !selectable ? new Color(128, 128, 128) : (selected ? Color.Yellow : Color.White);
                 Txt.DrawOutlinedString(gfx, font, s, new Vector2(x, control.Xy.Y), color);
             }
         }

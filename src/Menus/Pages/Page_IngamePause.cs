@@ -32,7 +32,7 @@ namespace RalneDor.Menus.Pages
 
         public override void Render(Gfx.Data gfx)
         {
-            gfx.CurrentSprites.Batch.Draw(assets.Tex("white"), new Rectangle(16, 60, 224, 84), new Color((byte)0, (byte)0, (byte)0, (byte)160));
+            gfx.CurrentSprites.Batch.Draw(assets.Tex("white"), new Rectangle(16, 60, 224, 84), new Color(0, 0, 0, 160));
             base.Render(gfx);
         }
     }
